@@ -178,12 +178,13 @@ public class MasterClass : MonoBehaviour
                 {
                     PlayerPrefs.SetInt(LoadLevel.ToString(), PlayerPrefs.GetInt("Stars"));
                 }
-                // When NextLevel is "MainMenu", scene 0 loads straight away.
+                // When NextLevel is "MainMenu", scene 0 loads straight away. Otherwise the next key is
+                // set to 0 unless it already holds stars.
                 if (NextLevel == "MainMenu")
                 {
                     Application.LoadLevel(0);
                 }
-                else
+                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
                 {
                     PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
                 }
@@ -205,7 +206,7 @@ public class MasterClass : MonoBehaviour
                 {
                     Application.LoadLevel(0);
                 }
-                else
+                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
                 {
                     PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
                 }
@@ -228,7 +229,7 @@ public class MasterClass : MonoBehaviour
                 {
                     Application.LoadLevel(0);
                 }
-                else
+                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
                 {
                     PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
                 }
@@ -313,7 +314,7 @@ public class MasterClass : MonoBehaviour
 
         if (x == "BackToMain")
         {
-            Restart();
+            LoadScene(0);
         }
     }
 

@@ -67,7 +67,8 @@ public class checkpoint : MonoBehaviour
 
     void Update()
     {
-        // Every frame of a rewind restores one barrier and steps x back, from 2 to 1 to 0.
+        // Every frame of a rewind restores barriers and steps x back, from 2 to 1 to 0, the last
+        // step restoring Bar[1] and Bar[0].
         if (RewindManager.RewindStarted == true)
         {
             if (x == 2)
@@ -78,6 +79,7 @@ public class checkpoint : MonoBehaviour
             else if (x == 1)
             {
                 Bar[1].SetActive(true);
+                Bar[0].SetActive(true);
                 x = 0;
             }
     }

@@ -95,7 +95,7 @@ public class JobTests : Play
         Run(2.1f);
         Assert.InRange(player.position.z, 2, 4);
         Assert.False(RewindManager.RewindStarted);
-        Assert.True(Shown("Bar2") && !Shown("Bar1"));
+        Assert.True(Shown("Bar1") && Shown("Bar2"));
         Assert.Equal(new Vector3(5, 0, 20), GameObject.Find("Barrel1").transform.position);
         Assert.False(Shown("LevelFailed") || Shown("AddPermission"));
         Assert.Equal(1, Time.timeScale);
@@ -110,14 +110,17 @@ public class JobTests : Play
         Assert.Equal(9, player.position.z);
     }
 
-    [Fact]
-    public void LevelCompleteKeepsTheStars()
+    [Theory]
+    [InlineData(4, 0)]
+    [InlineData(2, 2)]
+    public void LevelCompleteKeepsTheStars(int next, int kept)
     {
+        PlayerPrefs.SetInt("2", next);
         Load(1);
         Clear();
         Assert.True(Shown("LevelClear") && !Shown("TimeGui"));
         Assert.Equal(3, PlayerPrefs.GetInt("1"));
-        Assert.Equal(0, PlayerPrefs.GetInt("2"));
+        Assert.Equal(kept, PlayerPrefs.GetInt("2"));
         Run(1.5f);
         Assert.Equal(0, Time.timeScale);
     }
@@ -146,9 +149,8 @@ public class JobTests : Play
         Assert.NotSame(level, GameObject.Find("Level"));
         Send("Level", "LoadScene", 4);
         Assert.Equal(4, Application.loadedLevel);
-        level = GameObject.Find("Level");
         Send("Level", "Adpermision", "BackToMain");
-        Assert.NotSame(level, GameObject.Find("Level"));
+        Assert.Equal(0, Application.loadedLevel);
     }
 
     [Fact]
