@@ -25,17 +25,17 @@ public class MasterClass : MonoBehaviour
     public GameObject AddPermission;
     public GameObject TimeGui;
 
-    private CounterTime Ct_;
-    private BarrelsCounter Bc_;
-    private RewindManager RM_;
+    private CounterTime counterTime;
+    private BarrelsCounter barrelsCounter;
+    private RewindManager rewindManager;
 
-    private int De;
+    private int difficulty;
     private bool chekOver;
     private bool chekComplete;
     private bool pauseBtn;
-    private bool chk = true;
-    private bool chk1 = true;
-    private bool chk2 = true;
+    private bool showCrash = true;
+    private bool showTimeOut = true;
+    private bool showClear = true;
     private bool AdTimeBool = false;
 
 
@@ -55,8 +55,8 @@ public class MasterClass : MonoBehaviour
     {
         // DefficultiLevel 1, 2 or 3 picks the obstacle set. Any other value leaves these objects
         // as they are in the scene.
-        De = PlayerPrefs.GetInt("DefficultiLevel");
-        if (De == 1)
+        difficulty = PlayerPrefs.GetInt("DefficultiLevel");
+        if (difficulty == 1)
         {
             boxes.SetActive(true);
             MediumLevel.SetActive(false);
@@ -64,7 +64,7 @@ public class MasterClass : MonoBehaviour
             barrel.SetActive(false);
             Cylenders.SetActive(false);
         }
-        else if (De == 2)
+        else if (difficulty == 2)
         {
             barrel.SetActive(true);
             MediumLevel.SetActive(true);
@@ -72,7 +72,7 @@ public class MasterClass : MonoBehaviour
             Cylenders.SetActive(false);
             boxes.SetActive(false);
         }
-        else if (De == 3)
+        else if (difficulty == 3)
         {
             Cylenders.SetActive(true);
             MediumLevel.SetActive(true);
@@ -81,9 +81,9 @@ public class MasterClass : MonoBehaviour
             boxes.SetActive(false);
         }
         // Each flag lets its Update branch run once. CallAwake calls Awake again to re-arm them.
-        chk = true;
-        chk1 = true;
-        chk2 = true;
+        showCrash = true;
+        showTimeOut = true;
+        showClear = true;
         LevelClear.SetActive(false);
         LevelFailed.SetActive(false);
         LevelPaused.SetActive(false);
@@ -113,9 +113,9 @@ public class MasterClass : MonoBehaviour
         Time.timeScale = 1;
         Handheld.StopActivityIndicator();
         Advertisement.Initialize(UnityAdID, false);
-        Ct_ = GameObject.Find("Time").GetComponent<CounterTime>();
-        Bc_ = GameObject.Find("OffRoadTerrian").GetComponent<BarrelsCounter>();
-        RM_ = GameObject.Find("RewindManager").GetComponent<RewindManager>();
+        counterTime = GameObject.Find("Time").GetComponent<CounterTime>();
+        barrelsCounter = GameObject.Find("OffRoadTerrian").GetComponent<BarrelsCounter>();
+        rewindManager = GameObject.Find("RewindManager").GetComponent<RewindManager>();
     }
 
     // Update is called once per frame
@@ -123,7 +123,7 @@ public class MasterClass : MonoBehaviour
     {
         // Branch order sets the priority: a time-out (GameOverCondition) beats a crash (GameOver),
         // and both beat level complete.
-        if (PlayerPrefs.GetInt("GameOverCondition") == 1 && chk1)
+        if (PlayerPrefs.GetInt("GameOverCondition") == 1 && showTimeOut)
         {
             // Tells AdCallbackhandler to grant extra time rather than a rewind.
             AdTimeBool = true;
@@ -143,18 +143,18 @@ public class MasterClass : MonoBehaviour
             }
             PlayerPrefs.SetInt("AdsCount", PlayerPrefs.GetInt("AdsCount") + 1);
 
-            chk1 = false;
+            showTimeOut = false;
         }
-        else if (PlayerPrefs.GetInt("GameOver") == 1 && chk)
+        else if (PlayerPrefs.GetInt("GameOver") == 1 && showCrash)
         {
             AdTimeBool = false;
             LevelFailed.SetActive(true);
             TimeGui.SetActive(false);
             Time.timeScale = 0;
             AudioListener.volume = 0;
-            chk = false;
+            showCrash = false;
         }
-        else if (PlayerPrefs.GetInt("GameComplete") == 1 && chk2)
+        else if (PlayerPrefs.GetInt("GameComplete") == 1 && showClear)
         {
             TimeGui.SetActive(false);
             LevelClear.SetActive(true);
@@ -162,7 +162,7 @@ public class MasterClass : MonoBehaviour
             Invoke("Timscale", 1.5f);//anim time
             // The star key is the scene build index plus a difficulty offset: 0 easy, 8 medium, 16
             // hard. For example, scene 3 on hard uses key "19".
-            if (De == 1)
+            if (difficulty == 1)
             {
                 int LoadLevel = Application.loadedLevel;
 
@@ -189,7 +189,7 @@ public class MasterClass : MonoBehaviour
                     PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
                 }
             }
-            if (De == 2)
+            if (difficulty == 2)
             {
                 int LoadLevel = Application.loadedLevel;
                 LoadLevel += 8;
@@ -212,7 +212,7 @@ public class MasterClass : MonoBehaviour
                 }
             }
 
-            if (De == 3)
+            if (difficulty == 3)
             {
                 int LoadLevel = Application.loadedLevel;
                 LoadLevel += 16;
@@ -251,7 +251,7 @@ public class MasterClass : MonoBehaviour
                 }
             }
 
-            chk2 = false;
+            showClear = false;
         }
 
     }
@@ -262,7 +262,7 @@ public class MasterClass : MonoBehaviour
     /// </summary>
     public void RewindBtn2()
     {
-        chk = true;
+        showCrash = true;
         PlayerPrefs.SetInt("GameOver", 0);
         LevelFailed.SetActive(false);
         TimeGui.SetActive(true);
@@ -386,7 +386,7 @@ public class MasterClass : MonoBehaviour
         RewindManager.StartRewind();
         Invoke("StartRec", 2f);
         RewindBtn2();
-        Bc_.RewindGame();
+        barrelsCounter.RewindGame();
         LevelClear.SetActive(false);
         LevelFailed.SetActive(false);
         LevelPaused.SetActive(false);
@@ -440,7 +440,7 @@ public class MasterClass : MonoBehaviour
                 if (AdTimeBool == true)
                 {
 
-                    Ct_.AdTime();
+                    counterTime.AdTime();
                     AdTimeBool = false;
                     LevelClear.SetActive(false);
                     LevelFailed.SetActive(false);
