@@ -130,7 +130,7 @@ public class MasterClass : MonoBehaviour
             LevelFailed.SetActive(true);
             TimeGui.SetActive(false);
             // Invoke counts scaled time, so this freeze only fires while timeScale is above zero.
-            Invoke("Timscale", 0.1f);
+            Invoke("FreezeTime", 0.1f);
             AudioListener.volume = 0;
 
             // Every second time-out sets UnityAd and restarts the count: 1, then 2, which sets the
@@ -159,24 +159,24 @@ public class MasterClass : MonoBehaviour
             TimeGui.SetActive(false);
             LevelClear.SetActive(true);
             AudioListener.volume = 0;
-            Invoke("Timscale", 1.5f);//anim time
+            Invoke("FreezeTime", 1.5f);//anim time
             // The star key is the scene build index plus a difficulty offset: 0 easy, 8 medium, 16
             // hard. For example, scene 3 on hard uses key "19".
             if (difficulty == 1)
             {
-                int LoadLevel = Application.loadedLevel;
+                int starKey = Application.loadedLevel;
 
                 // A stored 4 is reset to 0 before the comparison, so the new star count replaces
                 // it.
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) == 4)
+                if (PlayerPrefs.GetInt(starKey.ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), 0);
+                    PlayerPrefs.SetInt(starKey.ToString(), 0);
 
                 }
                 // The stored value only rises, so the best star count is kept.
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) <= PlayerPrefs.GetInt("Stars"))
+                if (PlayerPrefs.GetInt(starKey.ToString()) <= PlayerPrefs.GetInt("Stars"))
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), PlayerPrefs.GetInt("Stars"));
+                    PlayerPrefs.SetInt(starKey.ToString(), PlayerPrefs.GetInt("Stars"));
                 }
                 // When NextLevel is "MainMenu", scene 0 loads straight away. Otherwise the next key is
                 // set to 0 unless it already holds stars.
@@ -184,54 +184,54 @@ public class MasterClass : MonoBehaviour
                 {
                     Application.LoadLevel(0);
                 }
-                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
+                else if (PlayerPrefs.GetInt((starKey + 1).ToString()) == 0 || PlayerPrefs.GetInt((starKey + 1).ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
+                    PlayerPrefs.SetInt((starKey + 1).ToString(), 0);
                 }
             }
             if (difficulty == 2)
             {
-                int LoadLevel = Application.loadedLevel;
-                LoadLevel += 8;
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) == 4)
+                int starKey = Application.loadedLevel;
+                starKey += 8;
+                if (PlayerPrefs.GetInt(starKey.ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), 0);
+                    PlayerPrefs.SetInt(starKey.ToString(), 0);
 
                 }
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) < PlayerPrefs.GetInt("Stars"))
+                if (PlayerPrefs.GetInt(starKey.ToString()) < PlayerPrefs.GetInt("Stars"))
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), PlayerPrefs.GetInt("Stars"));
+                    PlayerPrefs.SetInt(starKey.ToString(), PlayerPrefs.GetInt("Stars"));
                 }
                 if (NextLevel == "MainMenu")
                 {
                     Application.LoadLevel(0);
                 }
-                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
+                else if (PlayerPrefs.GetInt((starKey + 1).ToString()) == 0 || PlayerPrefs.GetInt((starKey + 1).ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
+                    PlayerPrefs.SetInt((starKey + 1).ToString(), 0);
                 }
             }
 
             if (difficulty == 3)
             {
-                int LoadLevel = Application.loadedLevel;
-                LoadLevel += 16;
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) == 4)
+                int starKey = Application.loadedLevel;
+                starKey += 16;
+                if (PlayerPrefs.GetInt(starKey.ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), 0);
+                    PlayerPrefs.SetInt(starKey.ToString(), 0);
 
                 }
-                if (PlayerPrefs.GetInt(LoadLevel.ToString()) < PlayerPrefs.GetInt("Stars"))
+                if (PlayerPrefs.GetInt(starKey.ToString()) < PlayerPrefs.GetInt("Stars"))
                 {
-                    PlayerPrefs.SetInt(LoadLevel.ToString(), PlayerPrefs.GetInt("Stars"));
+                    PlayerPrefs.SetInt(starKey.ToString(), PlayerPrefs.GetInt("Stars"));
                 }
                 if (NextLevel == "MainMenu")
                 {
                     Application.LoadLevel(0);
                 }
-                else if (PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 0 || PlayerPrefs.GetInt((LoadLevel + 1).ToString()) == 4)
+                else if (PlayerPrefs.GetInt((starKey + 1).ToString()) == 0 || PlayerPrefs.GetInt((starKey + 1).ToString()) == 4)
                 {
-                    PlayerPrefs.SetInt((LoadLevel + 1).ToString(), 0);
+                    PlayerPrefs.SetInt((starKey + 1).ToString(), 0);
                 }
             }
             // chekAdComplete alternates between 0 and 1. LevelClearAdCounter therefore rises every
@@ -290,7 +290,7 @@ public class MasterClass : MonoBehaviour
         ShowAd("rewardedVideo");
     }
 
-    void Timscale()
+    void FreezeTime()
     {
         Time.timeScale = 0;
     }
