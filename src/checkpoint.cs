@@ -12,19 +12,19 @@ public class checkpoint : MonoBehaviour
 	bool chekcar3 ;
 	bool chekcar4 ;
     bool chekcar5 ;
-    bool Bar01 ;
+    bool canHit ;
     public GameObject[] Bar;
-    int x;
+    int barIndex;
 
     void Awake ()
 	{
-        x = 0;
+        barIndex = 0;
 		chekcar1 = true;
 		chekcar2 = true;
 		chekcar3 = true;
 		chekcar4 = true;
         chekcar5 = true;
-        Bar01 = true;
+        canHit = true;
 
         PlayerPrefs.SetInt("TraffiCar1",0);
 		PlayerPrefs.SetInt("TraffiCar2",0);
@@ -39,7 +39,7 @@ public class checkpoint : MonoBehaviour
 	void OnTriggerStay (Collider other)
 	{
 		if (other.gameObject.tag.Equals("Check")) {
-			Upd ();	
+			CheckComplete ();	
 		}
 	}
 	void OnCollisionEnter (Collision Col)
@@ -47,19 +47,19 @@ public class checkpoint : MonoBehaviour
 		if (Col.gameObject.CompareTag ("Traffic")) {
 
 
-			// A hit above 1 unit of relative speed hides Bar[x]. The third hit hides Bar[2] and
-			// sets GameOver, so Bar needs three entries. Bar01 ignores further hits for 1.5 s.
-			if (Col.relativeVelocity.magnitude > 1 && Bar01) {
-                Bar[x].SetActive(false);
-                if (x <2) {
-                    x++;
+			// A hit above 1 unit of relative speed hides Bar[barIndex]. The third hit hides Bar[2]
+			// and sets GameOver, so Bar needs three entries. Further hits wait 1.5 s for canHit.
+			if (Col.relativeVelocity.magnitude > 1 && canHit) {
+                Bar[barIndex].SetActive(false);
+                if (barIndex <2) {
+                    barIndex++;
                 } else
                 {
                     PlayerPrefs.SetInt("GameOver", 1);
                 }
 
-                Bar01 = false;
-                Invoke ("Awa", 1.5f); 
+                canHit = false;
+                Invoke ("AllowHit", 1.5f); 
 			}
 		}
 
@@ -67,20 +67,20 @@ public class checkpoint : MonoBehaviour
 
     void Update()
     {
-        // Every frame of a rewind restores barriers and steps x back, from 2 to 1 to 0, the last
-        // step restoring Bar[1] and Bar[0].
+        // Every frame of a rewind restores barriers and steps barIndex back, from 2 to 1 to 0,
+        // the last step restoring Bar[1] and Bar[0].
         if (RewindManager.RewindStarted == true)
         {
-            if (x == 2)
+            if (barIndex == 2)
             {
                 Bar[2].SetActive(true);
-                x = 1;
+                barIndex = 1;
             }
-            else if (x == 1)
+            else if (barIndex == 1)
             {
                 Bar[1].SetActive(true);
                 Bar[0].SetActive(true);
-                x = 0;
+                barIndex = 0;
             }
     }
         
@@ -90,9 +90,9 @@ public class checkpoint : MonoBehaviour
 
 
 
-    void Awa ()
+    void AllowHit ()
 	{
-		Bar01 = true;
+		canHit = true;
 	}
 
 
@@ -128,7 +128,7 @@ public class checkpoint : MonoBehaviour
         
 	}
 
-	void Upd ()
+	void CheckComplete ()
 	{
 		// Completion needs both linear and angular speed under 0.2 while staying inside Check.
 		if (gameObject.GetComponent<Rigidbody> ().velocity.magnitude < 0.2f) {
